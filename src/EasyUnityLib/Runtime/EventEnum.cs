@@ -1,0 +1,10 @@
+namespace EasyUnityLib.Runtime
+{
+    /// <summary>
+    /// The events sent through EventManager.
+    /// </summary>
+    public enum EventEnum
+    {
+        Revive,
+    }
+}

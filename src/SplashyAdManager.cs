@@ -141,6 +141,27 @@ public class SplashyAdManager : MonoBehaviour
         {
             mGoogleVideoAd.Show();
         }
+        else if (isFanRewardAdLoaded == true)
+        {
+            mFacebookRewardedVideoAd.Show();
+            isFanRewardAdLoaded = false;
+        }
+        else if (Advertisement.IsReady(mUnityAds_PlacementId))
+        {
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = OnUnityVedioAdResult;
+            Advertisement.Show(mUnityAds_PlacementId, options);
+        }
+    }
+
+    /// <summary>
+    /// Unity Ads video result: sends Revive with the matching AdResult.
+    /// </summary>
+    private void OnUnityVedioAdResult(ShowResult result)
+    {
+        EventParams p = new EventParams();
+        p.Add(result == ShowResult.Finished ? AdResult.Finished : result == ShowResult.Skipped ? AdResult.SkiPed : AdResult.Failed);
+        XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
     }
 
     /// <summary>
@@ -171,11 +192,16 @@ public class SplashyAdManager : MonoBehaviour
     /// </summary>
     public void ShowFullScreenAd()
     {
-        // Only a loaded Google interstitial is shown; the banner is then destroyed and rebuilt.
+        // Google first, then Facebook; after a Google interstitial the banner is destroyed and rebuilt.
         if (mGoogleInterstitial.IsLoaded())
         {
             mGoogleInterstitial.Show();
             RequestGoogleBanner();
+        }
+        else if (isFanFullScreenAdLoaded == true)
+        {
+            mFacebookInterstitialAd.Show();
+            isFanFullScreenAdLoaded = false;
         }
     }
 
@@ -512,7 +538,7 @@ public class SplashyAdManager : MonoBehaviour
 
 
 /// <summary>
-/// Only Finished is sent by this class.
+/// Sent with Revive; only Unity Ads videos can end SkiPed or Failed.
 /// </summary>
 public enum AdResult
 {

@@ -75,4 +75,37 @@ public class SplashyAdManagerTests
         Assert.True(screen.IndexOf("Google banner shown") > screen.IndexOf("Google interstitial shown"));
         Assert.Equal(new[] { AdResult.Finished }, mRevives);
     }
+
+    [Fact]
+    public void ShowVedioAdPlaysFacebooksVideoOnceGooglesIsUsedUp()
+    {
+        SplashyAdManager manager = StartManager(true, true, true);
+        manager.ShowVedioAd();
+        mScreen.GetStringBuilder().Clear();
+        mRevives.Clear();
+        manager.ShowVedioAd();
+        Assert.Contains("Facebook rewarded video shown", mScreen.ToString());
+        Assert.DoesNotContain("Google", mScreen.ToString());
+        Assert.Contains(AdResult.Finished, mRevives);
+    }
+
+    [Fact]
+    public void ShowVedioAdPlaysUnitysVideoWhenGoogleAndFacebookDoNotFill()
+    {
+        StartManager(false, false, true).ShowVedioAd();
+        Assert.Contains("Unity Ads video shown", mScreen.ToString());
+        Assert.Equal(new[] { AdResult.Finished }, mRevives);
+    }
+
+    [Fact]
+    public void ShowFullScreenAdPlaysFacebooksInterstitialOnceGooglesIsUsedUp()
+    {
+        SplashyAdManager manager = StartManager(true, true, true);
+        manager.ShowFullScreenAd();
+        mScreen.GetStringBuilder().Clear();
+        mRevives.Clear();
+        manager.ShowFullScreenAd();
+        Assert.Equal("Facebook interstitial shown: YOUR_FAN_INTERSTITIAL_ID_1", mScreen.ToString().Trim());
+        Assert.Equal(new[] { AdResult.Finished }, mRevives);
+    }
 }

@@ -39,6 +39,7 @@ public class SplashyAdManager : MonoBehaviour
 
     // Google Vedio
     private GoogleMobileAds.Api.RewardBasedVideoAd mGoogleVideoAd       =   null;
+    private bool mGoogleVideoAdRewarded                                 =   false;
 
     // Google Banner
     private GoogleMobileAds.Api.BannerView mGoogleBannerView            =   null;
@@ -373,10 +374,15 @@ public class SplashyAdManager : MonoBehaviour
     /// <param name="args"></param>
     public void OnGoogleVedioAdClosed(object sender, System.EventArgs args)
     {
-        // Sent on every close, so a rewarded viewing sends Revive from both OnAdRewarded and
-        // OnAdClosed.
+        // A rewarded viewing already sent Revive from OnAdRewarded; a close before the reward is a
+        // skip.
+        if (mGoogleVideoAdRewarded)
+        {
+            mGoogleVideoAdRewarded = false;
+            return;
+        }
         EventParams p = new EventParams();
-        p.Add(AdResult.Finished);
+        p.Add(AdResult.SkiPed);
         XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
     }
 
@@ -387,7 +393,7 @@ public class SplashyAdManager : MonoBehaviour
     /// <param name="args"></param>
     public void OnGoogleVedioAdRewarded(object sender, GoogleMobileAds.Api.Reward args)
     {
-
+        mGoogleVideoAdRewarded = true;
         EventParams p = new EventParams();
         p.Add(AdResult.Finished);
         XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
@@ -486,14 +492,17 @@ public class SplashyAdManager : MonoBehaviour
 
 
 
-        // Close, complete, succeed and fail all send Revive with Finished, so listeners cannot
-        // tell these outcomes apart, and one viewing can send several events.
+        // Complete or succeed, whichever comes first, sends Revive with Finished once for this ad;
+        // a close before either is a skip.
+        bool rewarded = false;
         mFacebookRewardedVideoAd.RewardedVideoAdDidClose = delegate ()
         {
-
-            EventParams p = new EventParams();
-            p.Add(AdResult.Finished);
-            XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
+            if (!rewarded)
+            {
+                EventParams p = new EventParams();
+                p.Add(AdResult.SkiPed);
+                XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
+            }
         };
 
 
@@ -501,6 +510,11 @@ public class SplashyAdManager : MonoBehaviour
         // Set delegates for get notified on changes or when the user interacts with the ad.
         mFacebookRewardedVideoAd.RewardedVideoAdComplete = delegate ()
         {
+            if (rewarded)
+            {
+                return;
+            }
+            rewarded = true;
             EventParams p = new EventParams();
             p.Add(AdResult.Finished);
             XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
@@ -509,6 +523,11 @@ public class SplashyAdManager : MonoBehaviour
 
         mFacebookRewardedVideoAd.RewardedVideoAdDidSucceed = delegate ()
         {
+            if (rewarded)
+            {
+                return;
+            }
+            rewarded = true;
             EventParams p = new EventParams();
             p.Add(AdResult.Finished);
             XSingleton<EventManager>.Instance.SendListening(EventEnum.Revive, p);
@@ -538,7 +557,7 @@ public class SplashyAdManager : MonoBehaviour
 
 
 /// <summary>
-/// Sent with Revive; only Unity Ads videos can end SkiPed or Failed.
+/// Sent with Revive; a video closed before its reward ends SkiPed, and only Unity Ads ends Failed.
 /// </summary>
 public enum AdResult
 {

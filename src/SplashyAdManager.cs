@@ -439,7 +439,7 @@ public class SplashyAdManager : MonoBehaviour
 
 
 
-        interstitialAd.interstitialAdDidClose = delegate ()
+        interstitialAd.InterstitialAdDidClose = delegate ()
         {
 
             EventParams p = new EventParams();

@@ -66,7 +66,7 @@ namespace AudienceNetwork
     {
         public Action InterstitialAdDidLoad;
         public Action<string> InterstitialAdDidFailWithError;
-        public Action interstitialAdDidClose;
+        public Action InterstitialAdDidClose;
 
         public InterstitialAd(string placementId) : base("interstitial", placementId)
         {
@@ -87,7 +87,7 @@ namespace AudienceNetwork
         {
             if (Present())
             {
-                interstitialAdDidClose?.Invoke();
+                InterstitialAdDidClose?.Invoke();
             }
         }
     }

@@ -418,8 +418,7 @@ public class SplashyAdManager : MonoBehaviour
             isFanFullScreenAdLoaded = false;
         }
 
-        AudienceNetwork.InterstitialAd interstitialAd = new AudienceNetwork.InterstitialAd(FacebookAds_FullScreenAdID);
-        mFacebookInterstitialAd = interstitialAd;
+        mFacebookInterstitialAd = new AudienceNetwork.InterstitialAd(FacebookAds_FullScreenAdID);
 
         // Register the ad with the game object
         mFacebookInterstitialAd.Register(gameObject);
@@ -431,15 +430,14 @@ public class SplashyAdManager : MonoBehaviour
             isFanFullScreenAdLoaded = true;
         };
 
-        // interstitialAd and mFacebookInterstitialAd refer to the same object at this point.
-        interstitialAd.InterstitialAdDidFailWithError = delegate (string error)
+        mFacebookInterstitialAd.InterstitialAdDidFailWithError = delegate (string error)
         {
             isFanFullScreenAdLoaded = false;
         };
 
 
 
-        interstitialAd.InterstitialAdDidClose = delegate ()
+        mFacebookInterstitialAd.InterstitialAdDidClose = delegate ()
         {
 
             EventParams p = new EventParams();
@@ -471,8 +469,7 @@ public class SplashyAdManager : MonoBehaviour
         }
 
 
-        AudienceNetwork.RewardedVideoAd rewardAd = new AudienceNetwork.RewardedVideoAd(FacebookAds_RewardAdID);
-        mFacebookRewardedVideoAd = rewardAd;
+        mFacebookRewardedVideoAd = new AudienceNetwork.RewardedVideoAd(FacebookAds_RewardAdID);
         // Register the ad with the game object
         mFacebookRewardedVideoAd.Register(gameObject);
 
